@@ -915,7 +915,7 @@ namespace ImgView
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 8F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 92F));
-            this.tableLayoutPanel1.Controls.Add(this.imageView, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.imageView, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.tableToolButtons, 0, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
