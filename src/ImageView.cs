@@ -2568,7 +2568,9 @@ namespace ImgView
                 selection.Type = SelectionType.点选区;
                 selection.SelectionColor = Color.Red;
             }
-            selection.AbsolutePointFs.Add(pt);
+            // Assigned through the setter, so the derived vertex lists that SetPointToLineEnd
+            // tests are filled too.
+            selection.AbsolutePointFs = new List<PointF>(selection.AbsolutePointFs) { pt };
             // Here the handler gets the single polygon. Most other calls pass the whole list.
             SelectionChangedEvent?.Invoke(SelectionType.点选区, selection);
             Refresh();

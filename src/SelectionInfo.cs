@@ -95,8 +95,10 @@ namespace ImgView
                 // Keeps a reference to the caller's list; later edits to that list do not update
                 // the derived lists.
                 _pointFs = value;
-                // Derived points are appended and the lists are never cleared, so assigning again
-                // accumulates entries.
+                // The derived lists are rebuilt from the new points.
+                AbsolutePoints.Clear();
+                AbsoluteeRevisePointFs.Clear();
+                AbsoluteRevisePoints.Clear();
                 foreach (var p in value)
                 {
                     // Math.Round here uses banker's rounding, unlike the truncation used for
