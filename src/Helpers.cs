@@ -7,7 +7,7 @@ namespace ImgView
     /// <summary>
     /// 绘制辅助方法
     /// </summary>
-    public static class Helpers
+    internal static class Helpers
     {
         /// <summary>
         /// Colour number index of a hue wheel stepped by the golden angle, so a shape's colour
