@@ -100,12 +100,16 @@ namespace ImgView.Tests
                 .Select(name => typeof(ImageView).GetProperty(name)).ToList();
             foreach (var mode in modes)
             {
-                mode.SetValue(view, true);
-                Assert.Equal(modes.Select(m => m == mode), modes.Select(m => (Boolean)m.GetValue(view)));
+                foreach (var other in modes.Where(m => m != mode))
+                {
+                    other.SetValue(view, true);
+                    mode.SetValue(view, true);
+                    Assert.False((Boolean)other.GetValue(view), mode.Name + " leaves " + other.Name + " on");
+                }
+                view.PonitToLineEnabled = true;
+                Assert.False((Boolean)mode.GetValue(view));
             }
-            view.PonitToLineEnabled = true;
             Assert.True(view.PonitToLineEnabled);
-            Assert.DoesNotContain(true, modes.Select(m => (Boolean)m.GetValue(view)));
             view.RectangleEnabled = true;
             view.PointEnabled = false;
             Assert.False(view.RectangleEnabled);

@@ -280,6 +280,7 @@ namespace ImgView.Tests
                 Assert.False(view.Points[1].Visible || stroke.Visible);
                 Assert.True(view.RemoveSelection(stroke.Guid));
                 Assert.False(view.RemoveSelection(stroke.Guid));
+                view.AddAbsRect(new RectangleF(0, 0, 10, 10));
                 view.RemoveOtherSelection(rectangle.Guid);
                 Assert.Empty(view.Points);
                 Assert.Same(rectangle, view.Rectangles.Single());
