@@ -1298,6 +1298,7 @@ namespace ImgView
             pointsToline.Clear();
             pointXs.Clear();
             pointYs.Clear();
+            XYLinePens.Clear();
             Refresh();
         }
         /// <summary>
@@ -1314,6 +1315,7 @@ namespace ImgView
             // Guide lines are removed, not hidden.
             pointXs.Clear();
             pointYs.Clear();
+            XYLinePens.Clear();
             Refresh();
         }
 

@@ -210,6 +210,18 @@ namespace ImgView.Tests
                 Assert.Empty(view.GetPointXLines());
                 Assert.Empty(view.GetPointYLines());
                 Assert.Equal(12, changes);
+
+                // Clearing every line frees its id for the next line, clicked or called.
+                view.AddXYLine(LineDirectionEnum.X);
+                view.HideAllData();
+                view.PointXEnabled = true;
+                host.Click(100, 150);
+                AssertColor(Color.Magenta, host.Shot(), 300, 150);
+                view.ClearAllData();
+                view.AddXYLine(LineDirectionEnum.Y, null, 30f);
+                Assert.Equal(new Dictionary<Int32, Single> { { 1, 30f } }, view.GetPointYLines());
+                Assert.Equal(new[] { "X1=100", "Y2=600", "X1=100" }, ends);
+                Assert.Equal(15, changes);
             }
         }
 
