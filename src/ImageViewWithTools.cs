@@ -145,7 +145,7 @@ namespace ImgView
         /// <param name="tip">按钮提示</param>
         public void SetButtonToolTip(ToolButton button, string tip)
         {
-            // Buttons with no case here, such as PointToLine and None, are ignored without error.
+            // Buttons with no case here, such as None, are ignored without error.
             switch (button)
             {
                 case ToolButton.Move:
@@ -195,6 +195,9 @@ namespace ImgView
                     break;
                 case ToolButton.MagicStick:
                     toolTip1.SetToolTip(picMagic, tip);
+                    break;
+                case ToolButton.PointToLine:
+                    toolTip1.SetToolTip(picPointToLine, tip);
                     break;
                 default:
                     break;
