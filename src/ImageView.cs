@@ -126,13 +126,16 @@ namespace ImgView
         private Bitmap Image
         {
             get { return procImage ?? originalImage; }
-            // The control owns the bitmap assigned here and disposes the previous original.
-            // Passing the bitmap it already holds disposes that bitmap before storing it again.
-            // procImage is dropped, so ProcessImage has to run afterwards.
+            // The control owns the bitmap assigned here and disposes the previous original and
+            // shown bitmaps, unlocking the shown one first. Passing a bitmap it already holds
+            // disposes that bitmap before storing it. procImage is dropped, so ProcessImage has to
+            // run afterwards.
             set
             {
+                if (ImageData != null) Image.UnlockBits(ImageData);
                 ImageData = null;
                 pictureBox1.Image = null;
+                procImage?.Dispose();
                 originalImage?.Dispose();
                 originalImage = value;
                 procImage = null;
@@ -622,9 +625,9 @@ namespace ImgView
         /// <param name="interval">定时器间隔时间毫秒</param>
         public void SetIntervalPoint(Double interval)
         {
-            // Zero passes this check. System.Timers.Timer throws ArgumentException for an interval
-            // that is not positive. PointTimer exists only after Load.
-            if (interval < 0) return;
+            // System.Timers.Timer throws ArgumentException for an interval that is not positive,
+            // so such an interval is ignored. PointTimer exists only after Load.
+            if (interval <= 0) return;
             PointTimer.Stop();
             PointTimer.Interval = interval;
             PointTimer.Start();
@@ -1570,8 +1573,8 @@ namespace ImgView
             boxSize = new Size(pictureBox1.Width, pictureBox1.Height);
             pictureBox1.MouseWheel += pictureBox1_MouseWheel;
             // The timer starts with no Elapsed handler. It does nothing until a point press
-            // attaches one.
-            PointTimer = new Timer(500d);
+            // attaches one. Elapsed is raised on the UI thread, where the view's state lives.
+            PointTimer = new Timer(500d) { SynchronizingObject = this };
             PointTimer.Start();
         }
 
@@ -1595,8 +1598,8 @@ namespace ImgView
         }
 
         /// <summary>
-        /// System.Timers.Timer raises Elapsed on a thread-pool thread, so OnPointMove handlers run
-        /// off the UI thread. Identical positions are reported once. A position at exactly (0,0)
+        /// Elapsed is marshalled to the UI thread through SynchronizingObject, so OnPointMove
+        /// handlers run there. Identical positions are reported once. A position at exactly (0,0)
         /// counts as empty and is not reported.
         /// </summary>
         private void OnTimedEvent(Object source, System.Timers.ElapsedEventArgs e)
@@ -2298,6 +2301,7 @@ namespace ImgView
                 DrawPointsToline(e.Graphics);
                 e.Graphics.Restore(state);
                 crop.Dispose();
+                Attribute.Dispose();
             }
             catch { }
         }
@@ -2315,7 +2319,7 @@ namespace ImgView
             {
                 var start = i == 0 ? new PointF(0f, relative.Y) : new PointF(relative.X, 0f);
                 var end = i == 0 ? new PointF(pictureBox1.Width, relative.Y) : new PointF(relative.X, pictureBox1.Height);
-                g.DrawLine(new Pen(coordPoint.SelectionColor, 2f), start, end);
+                using (var crossPen = new Pen(coordPoint.SelectionColor, 2f)) g.DrawLine(crossPen, start, end);
             }
         }
         /// <summary>
@@ -2455,7 +2459,7 @@ namespace ImgView
         {
             if (!MouseMoveEnd && PointEnabled && CircleWidth > 0f)
             {
-                var mouse = PointToClient(Cursor.Position);
+                var mouse = pictureBox1.PointToClient(Cursor.Position);
                 g.DrawEllipse(Pens.Red, mouse.X - 3.5f - CircleWidth / 2f, mouse.Y - 3.5f - CircleWidth / 2f, CircleWidth, CircleWidth);
             }
         }

@@ -57,10 +57,12 @@ namespace ImgView.Tests
                 view.SetIntervalPoint(20);
                 view.SetCircleWidth(40);
                 view.PointEnabled = true;
-                Cursor.Position = view.PointToScreen(new Point(200, 200));
+                Cursor.Position = view.PointToScreen(new Point(100, 150));
                 host.Mouse("MouseMove", MouseButtons.None, 100, 150);
                 host.Mouse("MouseDown", MouseButtons.Left, 100, 150);
-                Assert.True(moved.Wait(2000));
+                // The timer's handler runs on the UI thread, so the wait pumps its messages.
+                for (var i = 0; i < 200 && !moved.IsSet; i++) { Thread.Sleep(10); Application.DoEvents(); }
+                Assert.True(moved.IsSet);
                 Assert.Equal(new PointF(200, 100), position);
                 Assert.NotEqual(0, Count(host.Shot(), Color.Red));
                 view.SetCircleWidth(0);
