@@ -47,7 +47,7 @@ namespace ImgView
                 AddCoordPointEndEvent?.Invoke(point.AbsolutePointF);
             };
 
-            this.imageView.OnPointMove += new Action<PointF>(PointMove);
+            this.imageView.OnPointMove += PointMove;
             this.imageView.OnLineXChanged += LineXChanged;
             this.imageView.OnLineYChanged += LineYChanged;
             this.imageView.OnAddLineX += AddLineX;
@@ -425,44 +425,42 @@ namespace ImgView
             // ButtonCurrentColor next; setting it to the highlight here keeps the newly active
             // button highlighted when the cursor leaves, instead of restoring its pre-click color.
             ButtonCurrentColor = HighlightButtonBackColor;
-            Color c1, c2, c3, c4, c5, c6, c7, c8, c9, c10;
-            c1 = c2 = c3 = c4 = c5 = c6 = c7 = c8 = c9 = c10 = ButtonBackColor;
+            Color rectColor, pointColor, handColor, lineColor, pointXColor, pointYColor, coordColor, pointToLineColor, mattingColor, magicColor;
+            rectColor = pointColor = handColor = lineColor = pointXColor = pointYColor = coordColor = pointToLineColor = mattingColor = magicColor = ButtonBackColor;
 
             switch (button)
             {
                 case ToolButton.MagicStick:
-                    c10 = HighlightButtonBackColor;
+                    magicColor = HighlightButtonBackColor;
                     break;
                 case ToolButton.Matting:
-                    c9 = HighlightButtonBackColor;
+                    mattingColor = HighlightButtonBackColor;
                     break;
                 default:
                     // Only one button is highlighted: the first true flag in this order wins, so
-                    // rectangle beats point, point beats line, and so on. Mapping: c1 rect, c2
-                    // point, c3 hand, c4 line, c5 PonitX, c6 PonitY, c7 coord, c8 point-to-line,
-                    // c9 matting, c10 magic.
-                    if (this.imageView.RectangleEnabled) c1 = HighlightButtonBackColor;
-                    else if (this.imageView.PointEnabled) c2 = HighlightButtonBackColor;
-                    else if (this.imageView.LineEnabled) c4 = HighlightButtonBackColor;
-                    else if (this.imageView.PointXEnabled) c5 = HighlightButtonBackColor;
-                    else if (this.imageView.PointYEnabled) c6 = HighlightButtonBackColor;
-                    else if (this.imageView.DragEnabled) c3 = HighlightButtonBackColor;
-                    else if (this.imageView.CoordEnabled) c7 = HighlightButtonBackColor;
-                    else if (this.imageView.PonitToLineEnabled) c8 = HighlightButtonBackColor;
+                    // rectangle beats point, point beats line, and so on.
+                    if (this.imageView.RectangleEnabled) rectColor = HighlightButtonBackColor;
+                    else if (this.imageView.PointEnabled) pointColor = HighlightButtonBackColor;
+                    else if (this.imageView.LineEnabled) lineColor = HighlightButtonBackColor;
+                    else if (this.imageView.PointXEnabled) pointXColor = HighlightButtonBackColor;
+                    else if (this.imageView.PointYEnabled) pointYColor = HighlightButtonBackColor;
+                    else if (this.imageView.DragEnabled) handColor = HighlightButtonBackColor;
+                    else if (this.imageView.CoordEnabled) coordColor = HighlightButtonBackColor;
+                    else if (this.imageView.PonitToLineEnabled) pointToLineColor = HighlightButtonBackColor;
                     break;
             }
             // Zoom, rotate, flip, reset and auto-size buttons are not touched here; they keep
             // whatever color the hover handlers leave on them.
-            this.picHand.BackColor = c3;
-            this.picRect.BackColor = c1;
-            this.picPoint.BackColor = c2;
-            this.picLine.BackColor = c4;
-            this.picPonitX.BackColor = c5;
-            this.picPonitY.BackColor = c6;
-            this.picCoord.BackColor = c7;
-            this.picMatting.BackColor = c9;
-            this.picMagic.BackColor = c10;
-            this.picPointToLine.BackColor = c8;
+            this.picHand.BackColor = handColor;
+            this.picRect.BackColor = rectColor;
+            this.picPoint.BackColor = pointColor;
+            this.picLine.BackColor = lineColor;
+            this.picPonitX.BackColor = pointXColor;
+            this.picPonitY.BackColor = pointYColor;
+            this.picCoord.BackColor = coordColor;
+            this.picMatting.BackColor = mattingColor;
+            this.picMagic.BackColor = magicColor;
+            this.picPointToLine.BackColor = pointToLineColor;
         }
 
         #endregion
