@@ -108,12 +108,12 @@ namespace ImgView
                         X = (int)System.Math.Round(p.X),
                         Y = (int)System.Math.Round(p.Y)
                     });
-                    PointF p_2 = ImageView.OffsetCorrection(p);
-                    AbsoluteeRevisePointFs.Add(p_2);
+                    PointF corrected = ImageView.OffsetCorrection(p);
+                    AbsoluteeRevisePointFs.Add(corrected);
                     AbsoluteRevisePoints.Add(new Point
                     {
-                        X = (int)System.Math.Round(p_2.X),
-                        Y = (int)System.Math.Round(p_2.Y)
+                        X = (int)System.Math.Round(corrected.X),
+                        Y = (int)System.Math.Round(corrected.Y)
                     });
                 }
             }
