@@ -114,7 +114,7 @@ namespace ImgView
         /// </summary>
         Int32 XYLineNumber => Math.Max(pointXs.Keys.Count > 0 ? pointXs.Keys.Max() : 0, pointYs.Keys.Count() > 0 ? pointYs.Keys.Max() : 0) + 1;
         PointSelection coordPoint = new PointSelection();
-        private List<BrushSelection> pointsToline = new List<BrushSelection>();
+        private List<BrushSelection> pointsToLine = new List<BrushSelection>();
 
         private LineDirectionEnum RealProvisionalXOrY = LineDirectionEnum.None;
         private LineDirectionEnum ProvisionalXOrY = LineDirectionEnum.None;
@@ -327,7 +327,7 @@ namespace ImgView
 
         public Boolean Hosting => hosting;
 
-        public List<BrushSelection> PointsToLine => pointsToline;
+        public List<BrushSelection> PointsToLine => pointsToLine;
 
         public Int32 DegreeValue = 0;
         #endregion
@@ -434,9 +434,9 @@ namespace ImgView
             if (coordPoint.Guid == guid) SetCoordPointVisible(visible);
             else
             {
-                foreach (object item in Enum.GetValues(typeof(SelectionType)))
+                foreach (SelectionType item in Enum.GetValues(typeof(SelectionType)))
                 {
-                    if ((SelectionType)item == SelectionType.点)
+                    if (item == SelectionType.点)
                     {
                         var point = points.Where(x => x.Guid == guid).FirstOrDefault();
                         if (point != null)
@@ -445,7 +445,7 @@ namespace ImgView
                             break;
                         }
                     }
-                    else if ((SelectionType)item == SelectionType.画笔)
+                    else if (item == SelectionType.画笔)
                     {
                         var linePoint = linePoints.Where(x => x.Guid == guid).FirstOrDefault();
                         if (linePoint != null)
@@ -454,7 +454,7 @@ namespace ImgView
                             break;
                         }
                     }
-                    else if ((SelectionType)item == SelectionType.矩形)
+                    else if (item == SelectionType.矩形)
                     {
                         var rectangle = rectangles.Where(x => x.Guid == guid).FirstOrDefault();
                         if (rectangle != null)
@@ -478,8 +478,8 @@ namespace ImgView
             SelectionChangedEvent?.Invoke(SelectionType.画笔, linePoints);
             rectangles.Clear();
             SelectionChangedEvent?.Invoke(SelectionType.矩形, rectangles);
-            pointsToline.Clear();
-            SelectionChangedEvent?.Invoke(SelectionType.点选区, pointsToline);
+            pointsToLine.Clear();
+            SelectionChangedEvent?.Invoke(SelectionType.点选区, pointsToLine);
             Refresh();
         }
 
@@ -493,21 +493,21 @@ namespace ImgView
             var result = false;
             // Stops after the first collection that held the guid. A guid present in several lists
             // is removed from the first one only.
-            foreach (var item in Enum.GetValues(typeof(SelectionType)))
+            foreach (SelectionType item in Enum.GetValues(typeof(SelectionType)))
             {
-                if ((SelectionType)item == SelectionType.点)
+                if (item == SelectionType.点)
                 {
                     result = RemovePoint(guid);
                 }
-                else if ((SelectionType)item == SelectionType.画笔)
+                else if (item == SelectionType.画笔)
                 {
                     result = RemoveLinePoint(guid);
                 }
-                else if ((SelectionType)item == SelectionType.矩形)
+                else if (item == SelectionType.矩形)
                 {
                     result = RemoveRectangle(guid);
                 }
-                else if ((SelectionType)item == SelectionType.点选区)
+                else if (item == SelectionType.点选区)
                 {
                     result = RemovePointToLine(guid);
                 }
@@ -528,7 +528,7 @@ namespace ImgView
                 { SelectionType.点, points },
                 { SelectionType.画笔, linePoints },
                 { SelectionType.矩形, rectangles },
-                { SelectionType.点选区, pointsToline }
+                { SelectionType.点选区, pointsToLine }
             };
         }
         /// <summary>
@@ -569,7 +569,7 @@ namespace ImgView
                 }
                 else x.IsSelected = false;
             }
-            foreach (var x in pointsToline)
+            foreach (var x in pointsToLine)
             {
                 if (x.Guid == guid)
                 {
@@ -610,11 +610,11 @@ namespace ImgView
                     rectangles[i].SelectionColor = color;
                 }
             }
-            for (int i = 0; i < pointsToline.Count(); i++)
+            for (int i = 0; i < pointsToLine.Count(); i++)
             {
-                if (pointsToline[i].Guid == guid)
+                if (pointsToLine[i].Guid == guid)
                 {
-                    pointsToline[i].SelectionColor = color;
+                    pointsToLine[i].SelectionColor = color;
                 }
             }
             Refresh();
@@ -677,7 +677,7 @@ namespace ImgView
                 Refresh();
                 // The end event receives TemporaryType, which is None unless the host sets it, not
                 // the shape's own type.
-                AddSelectionEndEvent?.Invoke(SelectionType.点 == TemporaryType ? SelectionType.点 : TemporaryType, p);
+                AddSelectionEndEvent?.Invoke(TemporaryType, p);
             }
         }
         /// <summary>
@@ -733,10 +733,10 @@ namespace ImgView
         /// <returns></returns>
         public Boolean RemovePointToLine(String guid)
         {
-            var result = pointsToline.RemoveAll(i => i.Guid == guid);
+            var result = pointsToLine.RemoveAll(i => i.Guid == guid);
             if (result > 0)
             {
-                SelectionChangedEvent?.Invoke(SelectionType.点选区, pointsToline);
+                SelectionChangedEvent?.Invoke(SelectionType.点选区, pointsToLine);
                 Refresh();
             }
             return result > 0;
@@ -805,9 +805,7 @@ namespace ImgView
         public Boolean UpdatePointLineX(Int32 index, Single value)
         {
             if (!pointXs.ContainsKey(index)) return false;
-            var point = pointXs[index];
-            var pointNew = new PointF(point.X, value);
-            pointXs[index] = pointNew;
+            pointXs[index] = new PointF(pointXs[index].X, value);
             OnLineXChanged?.Invoke(GetPointXLines());
             Refresh();
             return true;
@@ -820,9 +818,7 @@ namespace ImgView
         public Boolean UpdatePointLineY(Int32 index, Single value)
         {
             if (!pointYs.ContainsKey(index)) return false;
-            var point = pointYs[index];
-            var pointNew = new PointF(value, point.Y);
-            pointYs[index] = pointNew;
+            pointYs[index] = new PointF(value, pointYs[index].Y);
             OnLineYChanged?.Invoke(GetPointYLines());
             Refresh();
             return true;
@@ -911,15 +907,13 @@ namespace ImgView
             switch (direction)
             {
                 case LineDirectionEnum.X:
-                    var pointX = new PointF(0f, XY);
                     XYLinePens.Add(index, penNew);
-                    pointXs.Add(index, pointX);
+                    pointXs.Add(index, new PointF(0f, XY));
                     OnLineXChanged?.Invoke(GetPointXLines());
                     break;
                 case LineDirectionEnum.Y:
-                    var pointY = new PointF(XY, 0f);
                     XYLinePens.Add(index, penNew);
-                    pointYs.Add(index, pointY);
+                    pointYs.Add(index, new PointF(XY, 0f));
                     OnLineYChanged?.Invoke(GetPointYLines());
                     break;
             }
@@ -1017,7 +1011,7 @@ namespace ImgView
             Refresh();
             if (!e.Cancel)
             {
-                AddSelectionEndEvent?.Invoke(SelectionType.矩形 == TemporaryType ? SelectionType.矩形 : TemporaryType, entity);
+                AddSelectionEndEvent?.Invoke(TemporaryType, entity);
             }
         }
 
@@ -1054,7 +1048,7 @@ namespace ImgView
             Refresh();
             if (!e.Cancel)
             {
-                AddSelectionEndEvent?.Invoke(SelectionType.矩形 == TemporaryType ? SelectionType.矩形 : TemporaryType, entity);
+                AddSelectionEndEvent?.Invoke(TemporaryType, entity);
             }
         }
         /// <summary>
@@ -1091,7 +1085,7 @@ namespace ImgView
             Refresh();
             if (!e.Cancel)
             {
-                AddSelectionEndEvent?.Invoke(SelectionType.矩形 == TemporaryType ? SelectionType.矩形 : TemporaryType, entity);
+                AddSelectionEndEvent?.Invoke(TemporaryType, entity);
             }
         }
         /// <summary>
@@ -1141,9 +1135,9 @@ namespace ImgView
         public Dictionary<int, Single> GetPointXLines()
         {
             var result = new Dictionary<int, Single>();
-            foreach (var _pointXs in pointXs)
+            foreach (var line in pointXs)
             {
-                result.Add(_pointXs.Key, _pointXs.Value.Y);
+                result.Add(line.Key, line.Value.Y);
             }
             return result;
         }
@@ -1154,9 +1148,9 @@ namespace ImgView
         public Dictionary<int, Single> GetPointYLines()
         {
             var result = new Dictionary<int, Single>();
-            foreach (var _pointYs in pointYs)
+            foreach (var line in pointYs)
             {
-                result.Add(_pointYs.Key, _pointYs.Value.X);
+                result.Add(line.Key, line.Value.X);
             }
             return result;
         }
@@ -1179,8 +1173,7 @@ namespace ImgView
         {
             // ResetCoordPoint takes an absolute point and sends it through relative coordinates.
             // AddCoordPoint then clamps it into the image and raises the end events.
-            var relative = GetRelPt(point);
-            AddCoordPoint(relative, true);
+            AddCoordPoint(GetRelPt(point), true);
         }
         /// <summary>
         /// 清除坐标点
@@ -1298,7 +1291,7 @@ namespace ImgView
             points.Clear();
             linePoints.Clear();
             rectangles.Clear();
-            pointsToline.Clear();
+            pointsToLine.Clear();
             pointXs.Clear();
             pointYs.Clear();
             XYLinePens.Clear();
@@ -1314,7 +1307,7 @@ namespace ImgView
             points.ForEach(x => x.Visible = false);
             linePoints.ForEach(x => x.Visible = false);
             rectangles.ForEach(x => x.Visible = false);
-            pointsToline.ForEach(x => x.Visible = false);
+            pointsToLine.ForEach(x => x.Visible = false);
             // Guide lines are removed, not hidden.
             pointXs.Clear();
             pointYs.Clear();
@@ -1521,7 +1514,7 @@ namespace ImgView
         }
         #endregion
         /// <summary>
-        /// 图像锁定
+        /// 图像文件路径
         /// </summary>
         public String ImageFilePath;
 
@@ -1765,9 +1758,9 @@ namespace ImgView
             {
                 // AddPointToLine always appends to the last entry, so at least one placeholder
                 // must exist.
-                if (pointsToline.Count() == 0)
+                if (pointsToLine.Count() == 0)
                 {
-                    pointsToline.Add(new BrushSelection());
+                    pointsToLine.Add(new BrushSelection());
                 }
                 // Only Ctrl on its own adds a vertex. Ctrl together with Shift or Alt does not
                 // match.
@@ -1786,15 +1779,15 @@ namespace ImgView
             // A polygon is finished only once it has at least two vertices. After the end event,
             // every polygon turns gray, the finished one included, and an empty placeholder is
             // added so the next Ctrl+click starts a new polygon.
-            if (pointsToline.Count() > 0 && pointsToline.Last().AbsolutePoints.Count() > 1)
+            if (pointsToLine.Count() > 0 && pointsToLine.Last().AbsolutePoints.Count() > 1)
             {
-                AddSelectionEndEvent?.Invoke(SelectionType.点选区, pointsToline.Last());
-                foreach (var pt in pointsToline)
+                AddSelectionEndEvent?.Invoke(SelectionType.点选区, pointsToLine.Last());
+                foreach (var pt in pointsToLine)
                 {
                     pt.SelectionColor = Color.Gray;
                 }
                 Refresh();
-                pointsToline.Add(new BrushSelection());
+                pointsToLine.Add(new BrushSelection());
             }
         }
         private void pictureBox1_MouseUp(object sender, MouseEventArgs e)
@@ -1890,7 +1883,7 @@ namespace ImgView
             point = new Point(e.X, e.Y);
         }
         /// <summary>
-        /// 自动缩放选区标注相关函数
+        /// 鼠标悬停时选中水平线或垂直线
         /// </summary>
         /// <param name="e"></param>
         private void HandlePointXYSelection(MouseEventArgs e)
@@ -1932,7 +1925,7 @@ namespace ImgView
                         var p2 = isXAxisNew == isX ? new PointF(isX ? pictureBox1.Width : relative.X, isX ? relative.Y : pictureBox1.Height) : new PointF(isXAxisNew ? pictureBox1.Width : relative.X, isXAxisNew ? relative.Y : pictureBox1.Height);
                         var distance = DistanceToLine(p1, p2, new PointF(e.X, e.Y));
                         return new { Point = pt, Distance = distance };
-                    }).FirstOrDefault(item => item.Distance <= 1f);
+                    }).FirstOrDefault(item => item.Distance <= PointXYThreshold);
                     if (specifiedPoint != null) //如果线段距离小于1则可以拖拽此线
                     {
                         pointSelectXY.Clear();
@@ -2009,9 +2002,7 @@ namespace ImgView
                     {
                         // The image follows the mouse: the delta is added to rect's origin in
                         // CalcRect and then cleared.
-                        var dx = e.X - point.X;
-                        var dy = e.Y - point.Y;
-                        pointOffset = new Size(dx, dy);
+                        pointOffset = new Size(e.X - point.X, e.Y - point.Y);
                         Refresh();
                     }
                     else if (RectangleEnabled && !RectStart.IsEmpty)
@@ -2050,9 +2041,7 @@ namespace ImgView
                     break;
                 // Right-dragging pans in every mode.
                 case MouseButtons.Right:
-                    var dx1 = e.X - point.X;
-                    var dy1 = e.Y - point.Y;
-                    pointOffset = new Size(dx1, dy1);
+                    pointOffset = new Size(e.X - point.X, e.Y - point.Y);
                     Refresh();
                     break;
             }
@@ -2244,7 +2233,7 @@ namespace ImgView
         {
             // The checkerboard is drawn before the null check, so an empty view and transparent
             // pixels both show it.
-            DrawerBackgroundColor(e.Graphics);
+            DrawBackgroundColor(e.Graphics);
             if (Image == null) return; 
 
             try
@@ -2254,7 +2243,7 @@ namespace ImgView
                 if (Hosting)
                 {
                     CalcRect();
-                    var eve = new SyncEventArgs()
+                    var syncArgs = new SyncEventArgs()
                     {
                         Zoom = Zoom,
                         Scale = CurrentScale,
@@ -2265,7 +2254,7 @@ namespace ImgView
                         FlipX = FlipX,
                         FlipY = FlipY
                     };
-                    OnSyncing?.Invoke(eve);
+                    OnSyncing?.Invoke(syncArgs);
                 }
 
                 // p is the part of the displayed image that falls inside the box. It has zero
@@ -2276,32 +2265,31 @@ namespace ImgView
                 var xEnd = Math.Min(rect.Right, boxSize.Width);
 
                 var p = new Rectangle(xStart, yStart, xEnd - xStart, yEnd - yStart);
-                var q = GetAbsRect(p).ToInt();
 
                 if (p.Width == 0 || p.Height == 0 || ImageData == null) return;
                 var crop = ImageData.Crop(new Point(Math.Min(rect.X, 0), Math.Min(rect.Y, 0)), p.Size, CurrentScale);
 
                 var state = e.Graphics.Save();
-                var Attribute = GetAttributesByDegree(DegreeValue);
+                var attributes = GetAttributesByDegree(DegreeValue);
                 e.Graphics.SmoothingMode = SMode;
                 e.Graphics.InterpolationMode = IMode;
                 // With nearest-neighbour scaling, a Half pixel offset draws each source pixel as a
                 // full block, not one shifted by half a pixel.
                 e.Graphics.PixelOffsetMode = PixelOffsetMode.Half;
-                e.Graphics.DrawImage(crop, p, 0, 0, p.Width, p.Height, GraphicsUnit.Pixel, Attribute);
+                e.Graphics.DrawImage(crop, p, 0, 0, p.Width, p.Height, GraphicsUnit.Pixel, attributes);
                 // Drawing order sets stacking: grid over the image, then rectangles, cursor
                 // circle, points, strokes, guide lines, crosshair, and polygons on top.
                 DrawGrid(e.Graphics);
                 DrawRects(e.Graphics);
                 DrawCircle(e.Graphics);
                 DrawPoints(e.Graphics);
-                DrawerLines(e.Graphics);
-                DrawerPointXYs(e.Graphics);
+                DrawLinePoints(e.Graphics);
+                DrawPointXYs(e.Graphics);
                 DrawCrossLine(e.Graphics);
-                DrawPointsToline(e.Graphics);
+                DrawPointsToLine(e.Graphics);
                 e.Graphics.Restore(state);
                 crop.Dispose();
-                Attribute.Dispose();
+                attributes.Dispose();
             }
             catch { }
         }
@@ -2326,7 +2314,7 @@ namespace ImgView
         /// 画棋盘格背景
         /// </summary>
         /// <param name="g"></param>
-        private void DrawerBackgroundColor(Graphics g)
+        private void DrawBackgroundColor(Graphics g)
         {
             // 10-pixel checkerboard, where cell parity picks the color.
             var width = pictureBox1.ClientSize.Width;
@@ -2355,10 +2343,10 @@ namespace ImgView
         /// 画水平线和垂直线
         /// </summary>
         /// <param name="g"></param>
-        private void DrawerPointXYs(Graphics g)
+        private void DrawPointXYs(Graphics g)
         {
-            DrawPointToLines(g, pointXs, true);
-            DrawPointToLines(g, pointYs, false);
+            DrawXYLines(g, pointXs, true);
+            DrawXYLines(g, pointYs, false);
             if (pointXY.IsEmpty) return;
             if (PointXEnabled || PointYEnabled)
             {
@@ -2377,7 +2365,7 @@ namespace ImgView
             pointXY = PointF.Empty;
         }
 
-        private void DrawPointToLines(Graphics g, Dictionary<int, PointF> points, Boolean isXAxis)
+        private void DrawXYLines(Graphics g, Dictionary<int, PointF> points, Boolean isXAxis)
         {
             foreach (var item in points)
             {
@@ -2407,8 +2395,8 @@ namespace ImgView
         }
 
         /// <summary>
-        /// Lines added without their own pen use the shared pen, whose Color DrawerLines changes
-        /// while painting.
+        /// Lines added without their own pen use the shared pen, whose Color DrawLinePoints
+        /// changes while painting.
         /// </summary>
         private Pen GetPenForPoint(Int32 index)
         {
@@ -2489,7 +2477,7 @@ namespace ImgView
         /// <summary>
         /// 画画笔线条
         /// </summary>
-        private void DrawerLines(Graphics g)
+        private void DrawLinePoints(Graphics g)
         {
             foreach (var line in linePoints)
             {
@@ -2565,7 +2553,7 @@ namespace ImgView
         private void AddPointToLine(PointF relPt)
         {
             var pt = GetAbsPt(relPt);
-            var selection = pointsToline.Last();
+            var selection = pointsToLine.Last();
             // An empty Guid marks the placeholder. The first vertex gives it an identity and a
             // type.
             if (String.IsNullOrEmpty(selection.Guid))
@@ -2669,26 +2657,25 @@ namespace ImgView
         /// 画点选区
         /// </summary>
         /// <param name="g"></param>
-        private void DrawPointsToline(Graphics g)
+        private void DrawPointsToLine(Graphics g)
         {
-            foreach (var pointsLine in pointsToline)
+            foreach (var polygon in pointsToLine)
             {
-                RectBrush.Color = pointsLine.SelectionColor;
-                List<PointF> linePoints = new List<PointF>();
-                if (pointsLine.AbsolutePointFs.Count() > 1)
+                RectBrush.Color = polygon.SelectionColor;
+                List<PointF> relPoints = new List<PointF>();
+                if (polygon.AbsolutePointFs.Count() > 1)
                 {
-                    foreach (var item in pointsLine.AbsolutePointFs)
+                    foreach (var item in polygon.AbsolutePointFs)
                     {
-                        var pt = GetRelPt(item);
-                        linePoints.Add(pt);
+                        relPoints.Add(GetRelPt(item));
                     }
                     // Polygons are filled only from two vertices up. The outline is closed back to
                     // the first vertex when selected.
-                    g.FillPolygon(RectBrush, linePoints.ToArray());
-                    if (pointsLine.IsSelected)
+                    g.FillPolygon(RectBrush, relPoints.ToArray());
+                    if (polygon.IsSelected)
                     {
-                        g.DrawLines(HighLightPen, linePoints.ToArray());
-                        g.DrawLine(HighLightPen, linePoints.First(), linePoints.Last());
+                        g.DrawLines(HighLightPen, relPoints.ToArray());
+                        g.DrawLine(HighLightPen, relPoints.First(), relPoints.Last());
                     }
                 }
             }
